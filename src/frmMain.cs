@@ -198,6 +198,8 @@ namespace Client
 
             if (this.cmbPeople2.Items.Count > 0)
                 this.cmbPeople2.SelectedIndex = this.cmbPeople2.Items.Count - 2;
+
+            BindRecord(null);
         }
 
         /// <summary>
@@ -295,7 +297,7 @@ namespace Client
             if (SaveRecord(_newOrder, true, out var realNo))
             {
                 txtNo.Text = realNo;
-                BindRecord(currentRecord);
+                BindRecord(_newOrder);
             }
         }
 
@@ -866,7 +868,7 @@ namespace Client
 
         private void BindRecord(MyPrintRecord record, bool isCopyToNew = false)
         {
-            currentRecord = record;
+            currentRecord = isCopyToNew ? null : record;
             if (record == null)
             {
                 record = new MyPrintRecord();
@@ -874,7 +876,7 @@ namespace Client
             }
             else
             {
-                this.txtNo.Text = record.No;
+                this.txtNo.Text = isCopyToNew ? GetNextNo() : record.No;
             }
 
 
@@ -932,6 +934,8 @@ namespace Client
             //Dispose已经添加的RecordDetail
             panelRecordContent.DisposeAllChildControlAs<ucRecordDetail2>();
             panelRecordContent.ResumeDrawing();
+            foreach (var uc in groupInput.Controls.OfType<ucRecordDetail2>())
+                uc.BindData(new MyPrintRecordDetail());
             if (record.Details?.Count > 0)
             {
                 if (record.Details.Count >= 1)
@@ -990,6 +994,8 @@ namespace Client
         public void BindGoods()
         {
             listGoods = DTGoods.Instance.GetList();
+            foreach (var uc in groupInput.Controls.OfType<ucRecordDetail2>())
+                uc.BindGoods(listGoods);
         }
 
         public void BindPayType()

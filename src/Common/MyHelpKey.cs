@@ -1,0 +1,8 @@
+namespace Common
+{
+    public enum MyHelpKey
+    {
+        wen_ti,
+        jian_jie
+    }
+}

@@ -1,0 +1,7 @@
+namespace Entity
+{
+    public class MyKinder : MyBase
+    {
+        public string ClassId { get; set; }
+    }
+}

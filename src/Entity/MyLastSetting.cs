@@ -1,0 +1,7 @@
+namespace Entity
+{
+    public class MyLastSetting
+    {
+        public string Font { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using DataAgent;
+using Entity;
+
+namespace Client
+{
+    public class frmClassSetting : frmListSetting<MyClass>
+    {
+        public frmClassSetting() : base("班级设置", DTClass.Instance, x => x, "Name:班级") { }
+    }
+}
