@@ -36,6 +36,8 @@ namespace Client
                 flowLayoutPanel1.Controls.Add(button);
                 return button;
             }
+            TextBox Box(int x, int y, int width) => Add(groupInput, new TextBox(), x, y, width);
+            ComboBox Combo(int x, int y, int width, ComboBoxStyle style = ComboBoxStyle.DropDownList) => Add(groupInput, new ComboBox { DropDownStyle = style }, x, y, width);
             ucRecordDetail2 Row()
             {
                 var row = new ucRecordDetail2();
@@ -45,40 +47,40 @@ namespace Client
             }
 
             groupInput = Add(this, new GroupBox { Height = 450 }, 8, 8, 355, "收据内容");
-            txtTitle = Add(groupInput, new TextBox(), 6, 16, 250);
+            txtTitle = Box(6, 16, 250);
             ckbShowTime = Add(groupInput, new CheckBox(), 262, 16, 88, "显示时间");
-            txtNoLabel = Add(groupInput, new TextBox(), 6, 39, 50);
-            txtNo = Add(groupInput, new TextBox(), 58, 39, 110);
-            txtDateTimeLabel = Add(groupInput, new TextBox(), 172, 39, 50);
+            txtNoLabel = Box(6, 39, 50);
+            txtNo = Box(58, 39, 110);
+            txtDateTimeLabel = Box(172, 39, 50);
             dtpDateTime = Add(groupInput, new DateTimePicker { Format = DateTimePickerFormat.Short }, 224, 39, 122);
-            txtColNameLabel = Add(groupInput, new TextBox(), 6, 62, 80);
-            txtColPriceLabel = Add(groupInput, new TextBox(), 88, 62, 50);
-            txtColCountLabel = Add(groupInput, new TextBox(), 140, 62, 45);
-            txtUnitLabel = Add(groupInput, new TextBox(), 187, 62, 40);
-            txtColAmountLabel = Add(groupInput, new TextBox(), 229, 62, 55);
-            txtColRemarkLabel = Add(groupInput, new TextBox(), 286, 62, 62);
+            txtColNameLabel = Box(6, 62, 80);
+            txtColPriceLabel = Box(88, 62, 50);
+            txtColCountLabel = Box(140, 62, 45);
+            txtUnitLabel = Box(187, 62, 40);
+            txtColAmountLabel = Box(229, 62, 55);
+            txtColRemarkLabel = Box(286, 62, 62);
             ucRecordDetail21 = Row();
             ucRecordDetail22 = Row();
             ucRecordDetail23 = Row();
             ucRecordDetail24 = Row();
             ucRecordDetail25 = Row();
             label1 = Add(groupInput, new Label { AutoSize = true }, 6, 255, 50, "合计");
-            txtAmount = Add(groupInput, new TextBox(), 58, 252, 110);
-            txtAmountHansLabel = Add(groupInput, new TextBox(), 172, 252, 60);
-            txtAmountHans = Add(groupInput, new TextBox(), 234, 252, 112);
-            txtClassLabel = Add(groupInput, new TextBox(), 6, 280, 50);
-            cmbClass = Add(groupInput, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 58, 280, 110);
-            txtKinderLabel = Add(groupInput, new TextBox(), 172, 280, 60);
-            cmbKinder = Add(groupInput, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 234, 280, 112);
-            txtPayTypeLabel = Add(groupInput, new TextBox(), 6, 308, 50);
-            cmbPayType = Add(groupInput, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 58, 308, 110);
-            txtPeople1Label = Add(groupInput, new TextBox(), 6, 336, 50);
-            cmbPeople1 = Add(groupInput, new ComboBox(), 58, 336, 110);
-            txtPeople2Label = Add(groupInput, new TextBox(), 172, 336, 60);
-            cmbPeople2 = Add(groupInput, new ComboBox(), 234, 336, 112);
-            txtRightText = Add(groupInput, new TextBox(), 6, 364, 340);
-            txtBottomText = Add(groupInput, new TextBox(), 6, 392, 340);
-            txtCompany = Add(groupInput, new TextBox(), 6, 420, 340);
+            txtAmount = Box(58, 252, 110);
+            txtAmountHansLabel = Box(172, 252, 60);
+            txtAmountHans = Box(234, 252, 112);
+            txtClassLabel = Box(6, 280, 50);
+            cmbClass = Combo(58, 280, 110);
+            txtKinderLabel = Box(172, 280, 60);
+            cmbKinder = Combo(234, 280, 112);
+            txtPayTypeLabel = Box(6, 308, 50);
+            cmbPayType = Combo(58, 308, 110);
+            txtPeople1Label = Box(6, 336, 50);
+            cmbPeople1 = Combo(58, 336, 110, ComboBoxStyle.DropDown);
+            txtPeople2Label = Box(172, 336, 60);
+            cmbPeople2 = Combo(234, 336, 112, ComboBoxStyle.DropDown);
+            txtRightText = Box(6, 364, 340);
+            txtBottomText = Box(6, 392, 340);
+            txtCompany = Box(6, 420, 340);
             panelRecordContent = Add(groupInput, new Panel { Visible = false }, 6, 420, 200);
             cmbClass.SelectionChangeCommitted += cmbClass_SelectedIndexChanged;
             cmbKinder.SelectionChangeCommitted += cmbKinder_SelectedIndexChanged;
@@ -106,16 +108,14 @@ namespace Client
             cmbTimeRange = Add(groupBox5, new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DataSource = new[] { "全部" } }, 6, 18, 120);
             ckbClickShowDetail = Add(groupBox5, new CheckBox(), 136, 18, 120, "单击查看明细");
             dataGridView1 = Add(groupBox5, new DataGridView { Height = 330, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AllowUserToAddRows = false, ReadOnly = true, RowHeadersVisible = false }, 6, 44, 628);
-            DataGridViewTextBoxColumn Col(string header)
+            DataGridViewTextBoxColumn Col(string header, int width = 58)
             {
-                var col = new DataGridViewTextBoxColumn { HeaderText = header, Width = 70, Visible = header != "" };
+                var col = new DataGridViewTextBoxColumn { HeaderText = header, Width = width, Visible = header != "" };
                 dataGridView1.Columns.Add(col);
                 return col;
             }
-            colNo = Col("单号");
-            colNo.Width = 120;
-            colDateTime = Col("日期");
-            colDateTime.Width = 110;
+            colNo = Col("单号", 110);
+            colDateTime = Col("日期", 100);
             colKinder = Col("学生");
             colClass = Col("班级");
             colAmount = Col("金额");

@@ -61,11 +61,14 @@ public class ReceiptTests
     }
 
     [Fact]
-    public void Rows_fill_their_amounts_and_the_total()
+    public void Rows_fill_their_amounts_and_the_total_and_New_clears_them()
     {
         var f = Receipt();
-        Assert.Equal("20", f.Get<ucRecordDetail2>("ucRecordDetail21").Boxes()[3].Text);
+        var row = f.Get<ucRecordDetail2>("ucRecordDetail21");
+        Assert.Equal("20", row.Boxes()[3].Text);
         Assert.Equal("35", f.Get<TextBox>("txtAmount").Text);
+        f.Call("btnNew_Click");
+        Assert.Equal("", row.Boxes()[0].Text);
     }
 
     [Fact]
