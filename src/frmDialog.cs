@@ -21,7 +21,7 @@ namespace Client
             Controls.Add(new Label { Text = label, Left = 12, Top = top + 3, AutoSize = true });
             control.SetBounds(100, top, 200, control.Height);
             Controls.Add(control);
-            top += 30;
+            top += control.Height + 8;
             return control;
         }
 

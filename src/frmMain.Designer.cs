@@ -31,7 +31,7 @@ namespace Client
             }
             Button Btn(string text, EventHandler click)
             {
-                var button = new Button { Text = text, Width = 80 };
+                var button = new Button { Text = text, Width = 80, AutoSize = true };
                 button.Click += click;
                 flowLayoutPanel1.Controls.Add(button);
                 return button;
