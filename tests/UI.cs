@@ -32,7 +32,7 @@ static class UI
     public static void Call(this object o, string method, params object[] args) =>
         o.GetType().GetMethod(method, Any).Invoke(o, args.Length > 0 ? args : new object[] { null, EventArgs.Empty });
 
-    public static void Press(this Control f, string text) => 
+    public static void Press(this Control f, string text) =>
         f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Prepend(c)).OfType<Button>().First(b => b.Text == text).PerformClick();
 
     public static List<TextBox> Boxes(this Control c) => c.Controls.OfType<TextBox>().ToList();
