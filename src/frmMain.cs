@@ -448,6 +448,8 @@ namespace Client
         private void tsmi查看明细_Click(object sender, EventArgs e)
         {
             // 查看明细
+            if (dataGridView1.CurrentRow == null)
+                return;
             dataGridView1.Rows[dataGridView1.CurrentRow.Index].Selected = true;
 
             DataGridView1_MouseDoubleClick(null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));

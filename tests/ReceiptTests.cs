@@ -99,6 +99,7 @@ public class ReceiptTests
         Save(Receipt());
         var f = UI.Start();
         var grid = f.Get<DataGridView>("dataGridView1");
+        f.Call("tsmi查看明细_Click");
         f.Call("btnSearch_Click");
         grid.CurrentCell = grid.Rows[0].Cells[0];
         f.Call("tsmi查看明细_Click");
