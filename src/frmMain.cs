@@ -806,7 +806,7 @@ namespace Client
             {
                 foreach (var detail in record.Details)
                 {
-                    if (detail.Name.HasValue() == false)
+                    if (detail.Name.HasValue() == false || detail.Name.IsInList("小米,大米,啤酒,游戏机,魔兽世界"))
                         continue;
 
                     var id = detail.Name.To32MD5();
