@@ -136,6 +136,7 @@ public class ReceiptTests
         cmbKinder.SelectedIndex = 1;
         f.Call("cmbKinder_SelectedIndexChanged");
         Assert.Equal("二班", cmbClass.Txt());
+        Assert.Equal("小红", cmbKinder.Txt());
     }
 
     [Fact]
