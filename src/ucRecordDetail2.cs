@@ -42,7 +42,7 @@ namespace Client
 
         public void BindData(MyPrintRecordDetail detail)
         {
-            m = detail;
+            m = new MyPrintRecordDetail { Name = detail.Name, Price = detail.Price, Count = detail.Count, Unit = detail.Unit, Remark = detail.Remark };
             cmbName.Text = detail.Name;
             txtPrice.Text = detail.Price == 0 ? "" : detail.Price.ToString();
             txtCount.Text = detail.Count == 0 ? "" : detail.Count.ToString();

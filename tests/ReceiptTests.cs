@@ -107,7 +107,11 @@ public class ReceiptTests
         Assert.Equal("小明", f.Get<ComboBox>("cmbKinder").Text);
 
         f.Call("tsmi以此新建_Click");
+        var row = f.Get<ucRecordDetail2>("ucRecordDetail21");
+        row.Boxes()[1].Text = "7";
         Save(f);
+        f.Call("tsmi查看明细_Click");
+        Assert.Equal("2", row.Boxes()[1].Text);
         f.Call("btnSearch_Click");
         Assert.Contains("SK" + Today + "002", grid.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[0].Value));
         Assert.Equal(2, grid.Rows.Count);
