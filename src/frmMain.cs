@@ -425,10 +425,9 @@ namespace Client
             int rs = 0;
             foreach (DataGridViewRow row in dataGridView1.SelectedRows)
             {
-                string realNo;
                 var md = (MyPrintRecord)row.Tag;
                 md.IsDisabled = true;
-                if (SaveRecord(md, false, out realNo))
+                if (SaveRecord(md, false, out _))
                 {
                     rs++;
                 }
@@ -821,9 +820,7 @@ namespace Client
         /// </summary>
         private void SearchHistory()
         {
-            var _filter = new MyPrintRecordFilter();
-
-            this.BindHistory(_filter);
+            this.BindHistory(new MyPrintRecordFilter());
         }
 
         /// <summary>
