@@ -381,8 +381,8 @@ namespace Client
 
         private void tsmi用户设置_Click(object sender, EventArgs e)
         {
-            frmUserSetting from = new frmUserSetting();
-            from.ShowDialog();
+            frmUserSetting f = new frmUserSetting();
+            f.ShowDialog();
         }
 
         private void tsmi删除_Click(object sender, EventArgs e)
