@@ -890,7 +890,7 @@ namespace Client
             }
 
             txtDateTimeLabel.Text = record.DateTimeLabel;
-            dtpDateTime.Value = record.DateTime == null || record.DateTime == DateTime.MinValue ? DateTime.Now : record.DateTime;
+            dtpDateTime.Value = record.DateTime == DateTime.MinValue ? DateTime.Now : record.DateTime;
 
             txtKinderLabel.Text = record.KinderLabel;
             var kinder = listKinder.FirstOrDefault(x => x.Name == record.Kinder);
